@@ -21,11 +21,11 @@ public class DebugHUD : MonoBehaviour {
 				gameObject.AddComponent(typeof(HUDFPS));
 			_instance = this;
 			_debugCategories = new Hashtable();
-			// If no label is found the object is deactivated, but the following line still
-			// dereferences _output.
+			// If no label is found the object is deactivated and its text is left alone.
 			if (_output == null) {
 				Debug.LogError("DebugHUD > GuiText component not found");
 				gameObject.SetActive(false);
+				return;
 			}
 			_output.text = string.Empty;
 		}
