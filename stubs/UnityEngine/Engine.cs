@@ -39,11 +39,12 @@ namespace UnityEngine {
 			});
 			Each(c => c.Send("Update"));
 			foreach (Routine r in routines.ToArray()) {
-				routines.Remove(r);
-				if (r.owner.live && Time.time >= r.resumeAt)
+				if (!r.owner.live) {
+					routines.Remove(r);
+				} else if (Time.time >= r.resumeAt) {
+					routines.Remove(r);
 					Resume(r);
-				else if (r.owner.live)
-					routines.Add(r);
+				}
 			}
 			Each(c => c.Send("LateUpdate"));
 			if (pendingScene != null) {
