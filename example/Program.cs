@@ -30,9 +30,10 @@ while ((line = Console.ReadLine()) != null) {
 			Console.WriteLine("score " + state.score + ", time left " + state.timeLeft + ", high score " + state.highScore);
 	} else {
 		bool hit = words[0] == "hit";
-		GameObject target = GameObject.Find(words[hit ? 1 : 0]);
+		string name = words[hit ? 1 : 0];
+		GameObject target = GameObject.Find(name);
 		if (target == null) {
-			Console.WriteLine("No object named " + words[hit ? 1 : 0]);
+			Console.WriteLine("No object named " + name);
 		} else if (hit) {
 			float power = words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 1f;
 			GameObject player = GameObject.FindGameObjectWithTag(Config.PlayerTag);
