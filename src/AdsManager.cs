@@ -151,8 +151,7 @@ public class AdsManager : MonoBehaviour{
 
     //-------------------------------------------------
     public void ShowMissionEndAds(Action<bool> adComplete = null) {
-        // Stored even when no ad is shown below; it then waits for the next ad close or error,
-        // possibly from another ad.
+        // When no ad is shown below, it is run at once as closed.
         adCompleteCallback = adComplete;
         if (disableAds) {
             OnAdClosed();
@@ -165,6 +164,7 @@ public class AdsManager : MonoBehaviour{
             adHandler.ShowInterstitial();
             return;
         }
+        OnAdClosed();
     }
 
     //-------------------------------------------------
@@ -181,6 +181,7 @@ public class AdsManager : MonoBehaviour{
             adHandler.ShowInterstitial();
             return;
         }
+        OnAdClosed();
     }
 
     //-------------------------------------------------

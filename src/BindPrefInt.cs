@@ -16,9 +16,13 @@ public class BindPrefInt : MonoBehaviour {
 		if (textFormat == string.Empty) {
 			textFormat = label.text;
 		}
-		// The handler is never removed, so a destroyed label can still receive pref change events.
+		// The handler is removed in OnDestroy, so a destroyed label receives no pref change events.
 		PlayerPrefsExt.onPrefChanged += HandleonPrefChanged;
 		UpdateText();
+	}
+
+	void OnDestroy() {
+		PlayerPrefsExt.onPrefChanged -= HandleonPrefChanged;
 	}
 
 	void HandleonPrefChanged(PlayerPrefsExt.PrefKeys key, string newValue) {

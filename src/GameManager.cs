@@ -81,7 +81,7 @@ public class GameManager : MonoBehaviour {
 		}
 
 		if (onGameEnd != null) {
-			onGameEnd(0);
+			onGameEnd(score);
 		}
 	}
 

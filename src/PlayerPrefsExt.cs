@@ -60,9 +60,9 @@ public class PlayerPrefsExt {
 		string[] names = System.Enum.GetNames(typeof(PrefKeys));
 		PrefKeys[] keys = (PrefKeys[])System.Enum.GetValues(typeof(PrefKeys));
 		for (int i = 0; i < names.Length; i++) {
-			// Throws if any key has never been read or set, because the dictionary holds only
-			// touched keys.
-			PlayerPrefs.SetString(names[i], values[keys[i]]);
+			// The dictionary holds only keys that were read or set, so the others are skipped.
+			if (values.ContainsKey(keys[i]))
+				PlayerPrefs.SetString(names[i], values[keys[i]]);
 		}
 		PlayerPrefs.Save();
 	}

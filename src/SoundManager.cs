@@ -24,6 +24,11 @@ public class SoundManager : MonoBehaviour
 		UpdateMusicState();
 	}
 
+	void OnDestroy()
+	{
+		PlayerPrefsExt.onPrefChanged -= HandleonPrefChanged;
+	}
+
 	void HandleonPrefChanged (PlayerPrefsExt.PrefKeys key, string newValue)
 	{
 		if(key == PlayerPrefsExt.PrefKeys.Music)

@@ -11,9 +11,10 @@ public class UnlockByPref : MonoBehaviour {
 	public bool locked { get; private set; }
 
 	void OnEnable() {
-		// The subscription is tied to the enabled state, so a disabled object misses changes until
-		// Start or a later event refreshes it.
+		// The subscription is tied to the enabled state, so the state is refreshed for changes
+		// missed while disabled.
 		PlayerPrefsExt.onPrefChanged += HandleonPrefChanged;
+		UpdateState();
 	}
 	
 	void OnDisable() {

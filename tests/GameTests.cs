@@ -56,6 +56,14 @@ public class GameTests : EngineTest {
 		PlayerPrefsExt.SetInt(Keys.Highscore, 50);
 		Assert.True(night.isEnabled);
 		Assert.True(GameObject.Find("NightLocked") == null);
+		night.gameObject.SetActive(false);
+		PlayerPrefsExt.SetInt(Keys.Highscore, 49);
+		night.gameObject.SetActive(true);
+		Assert.False(night.isEnabled);
+		Find<MenuState>().OnLoadingLabelShown();
+		Engine.Frame();
+		PlayerPrefsExt.SetInt(Keys.Highscore, 60);
+		Assert.Equal("Best: 49", best.text);
 	}
 
 	[Fact]
@@ -135,8 +143,11 @@ public class GameTests : EngineTest {
 		StartRound();
 		GameState state = Find<GameState>();
 		Hit("Palm");
+		int finalScore = -1;
+		GameRoot.Game.onGameEnd += score => finalScore = score;
 		Engine.Run(Config.GameplayTimer);
 		Assert.True(GameRoot.Game.gameEnded);
+		Assert.Equal(20, finalScore);
 		Assert.Equal(20, state.highScore);
 		Assert.True(state.endGamePopup.activeSelf);
 		Assert.Equal(3, Count("HZInterstitialAd show"));

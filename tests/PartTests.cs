@@ -17,21 +17,22 @@ public class PartTests : EngineTest {
 		List<bool> results = new List<bool>();
 		ads.ShowPauseGameAds(results.Add);
 		ads.ShowPauseGameAds(results.Add);
-		Assert.Empty(results);
+		Assert.Equal(new[] { true, true }, results);
+		Assert.DoesNotContain("HZInterstitialAd show", Log);
 		ads.ShowPauseGameAds(results.Add);
-		Assert.Equal(new[] { true }, results);
+		Assert.Equal(new[] { true, true, true }, results);
 		ads.ShowVideo(() => { });
 		ads.endGameFrequency = 2;
 		ads.ShowMissionEndAds(results.Add);
 		Heyzap.HZIncentivizedAd.Show();
-		Assert.Equal(new[] { true, false }, results);
+		Assert.Equal(new[] { true, true, true, true }, results);
 		ads.ShowBanner();
 		ads.HideBanner();
 		Assert.Contains("Heyzap > banner at bottom", Log);
 		Assert.Contains("Heyzap > banner destroyed", Log);
 		ads.disableAds = true;
 		ads.ShowMissionEndAds(results.Add);
-		Assert.Equal(new[] { true, false, true }, results);
+		Assert.Equal(5, results.Count);
 		Assert.Equal(1, Count("HZInterstitialAd show"));
 	}
 
@@ -47,6 +48,11 @@ public class PartTests : EngineTest {
 		Assert.False(ads.isVideoAdReady);
 		Engine.Run(ads.repeatVideoFetch + 0.1f);
 		Assert.Equal(new[] { false, true }, announced);
+		rewarded = false;
+		Heyzap.HZIncentivizedAd.watchedToEnd = false;
+		ads.ShowVideo(() => rewarded = true);
+		Heyzap.HZIncentivizedAd.watchedToEnd = true;
+		Assert.False(rewarded);
 		ads.ProgressVideoBonus();
 		Assert.Equal(150, ads.currentVideoBonus);
 		Engine.Reset();
@@ -109,6 +115,7 @@ public class PartTests : EngineTest {
 	public void PrefsAreKeptInTheFileAndAnnouncedOnLoad() {
 		PlayerPrefsExt.SetInt(Keys.Highscore, 42);
 		PlayerPrefsExt.SetBool(Keys.Music, false);
+		PlayerPrefsExt.SavePrefs();
 		Engine.Reset();
 		List<string> changes = new List<string>();
 		PlayerPrefsExt.PrefChanged record = (key, value) => changes.Add(key + "=" + value);

@@ -1,5 +1,6 @@
 // Stand-in for the Heyzap ads SDK, with no network: a fetch is answered "available" at once, a show
-// "show" then "hide", and an incentivized ad shown without a fetch "failed".
+// "show" then "hide" (an incentivized one reports its view's result between them), and an
+// incentivized ad shown without a fetch "failed".
 using UnityEngine;
 
 namespace Heyzap {
@@ -16,6 +17,8 @@ namespace Heyzap {
 
 		private static AdDisplayListener listener;
 		private static bool available;
+		// The viewer's choice: an incentivized ad is watched to its end unless a test closes it early.
+		public static bool watchedToEnd = true;
 
 		public static void SetDisplayListener(AdDisplayListener displayListener) { listener = displayListener; }
 		public static bool IsAvailable() { return available; }
@@ -32,6 +35,8 @@ namespace Heyzap {
 			}
 			available = false;
 			Report("show");
+			if (typeof(T) == typeof(HZIncentivizedAd))
+				Report(watchedToEnd ? "incentivized_result_complete" : "incentivized_result_incomplete");
 			Report("hide");
 		}
 

@@ -12,9 +12,9 @@ namespace Scripts.Ads {
         
         
         /// <summary>
-        /// Set by ShowRewardVideo and run once when the incentivized ad hides, then cleared. A
-        /// second ShowRewardVideo before that hide replaces the earlier callback, which then never
-        /// runs.
+        /// Set by ShowRewardVideo and run once when the incentivized video is watched to its end,
+        /// then cleared. A second ShowRewardVideo before that replaces the earlier callback, which
+        /// then never runs.
         /// </summary>
         private Action videoWatchCallback;
 
@@ -72,20 +72,21 @@ namespace Scripts.Ads {
             };
             HZInterstitialAd.SetDisplayListener(listener);
             
-            // Rewarded video listener. Its hide branch grants the reward, and since the shown ad
-            // is used up, readiness drops to false so the manager refetches.
+            // Rewarded video listener. A completed view grants the reward, and since the shown ad
+            // is used up, hide drops readiness to false so the manager refetches.
             HZIncentivizedAd.AdDisplayListener incentivizedDelegate = delegate(string adState, string adTag) {
                 if (adState.Equals("show")) {
                     // Called when an ad is shown
                 }
-                if (adState.Equals("hide")) {
-                    // Called when an ad is closed
+                if (adState.Equals("incentivized_result_complete")) {
+                    // Called when the video was watched to its end
                     if (videoWatchCallback != null) {
-                        // Runs on close whatever the outcome of the video; no completion state is
-                        // checked here.
                         videoWatchCallback();
                     }
                     videoWatchCallback = null;
+                }
+                if (adState.Equals("hide")) {
+                    // Called when an ad is closed
                     fetching = false;
                     // Readiness is cleared before OnAdClosed, so handlers of the pending ad
                     // callback already see no video ready.
