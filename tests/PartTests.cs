@@ -32,7 +32,7 @@ public class PartTests : EngineTest {
 		Assert.Contains("Heyzap > banner destroyed", Log);
 		ads.disableAds = true;
 		ads.ShowMissionEndAds(results.Add);
-		Assert.Equal(5, results.Count);
+		Assert.Equal(new[] { true, true, true, true, true }, results);
 		Assert.Equal(1, Count("HZInterstitialAd show"));
 	}
 
