@@ -30,7 +30,7 @@ public class GameState : StateBase {
 
 	void Awake()
 	{
-		waterVolume = GameObject.FindGameObjectWithTag("WaterVolume");
+		waterVolume = GameObject.FindGameObjectWithTag(Config.WaterTag);
 
 		// Uses defaultMapType when there is no GameRoot, such as when this scene is opened
 		// directly.
@@ -166,13 +166,12 @@ public class GameState : StateBase {
 	
 	public void OnRestartLevel()
 	{
-		// Build index 2 is the game scene, the same one MenuState loads.
-		SceneManager.LoadScene(2);
+		SceneManager.LoadScene(Config.GameLevelIndex);
 	}
 	
 	public void OnReturnToMenu()
 	{
-		SceneManager.LoadScene(1);
+		SceneManager.LoadScene(Config.MenuLevelIndex);
 	}
 
 	public int highScore {

@@ -28,14 +28,13 @@ public class MenuState : StateBase {
 	public void OnLoadingLabelShown()
 	{
 		Debug.Log("MenuState > game level loading");
-		// Build index 2 is the game scene.
-		Application.LoadLevel(2);
+		Application.LoadLevel(Config.GameLevelIndex);
 	}
 	
 	public void OnGoProPressed()
 	{
 		Debug.Log("MenuState > go pro pressed");
-		Application.OpenURL ("http://google.com");
+		Application.OpenURL (Config.ProVersionUrl);
 	}
 	
 	public void OnHighscorePressed()

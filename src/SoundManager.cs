@@ -72,7 +72,7 @@ public class SoundManager : MonoBehaviour
 	{
 		// At most two collision clips start per frame; Update resets the count, so a burst of
 		// contacts in one frame plays only the first two.
-		if(soundsThisFrame >= 2)
+		if(soundsThisFrame >= Config.MaxSoundsPerFrame)
 		{
 			return;
 		}
