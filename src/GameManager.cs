@@ -8,7 +8,7 @@ public class GameManager : MonoBehaviour {
 	
 	public delegate void HitDelegate(ScoringObject objectRef, int score);
 	public delegate void AchievementDelegate(Achievement achievement);
-	public delegate void GameEndDelegate(int fintalScore);
+	public delegate void GameEndDelegate(int finalScore);
 	
 	public event HitDelegate onHitScoringObject;
 	public event AchievementDelegate onAchievementChange, onAchievementComplete;
